@@ -52,18 +52,18 @@ public class PlayerSettings : MonoBehaviour {
 		{
 			// Activa los ajustes
 			// Animales
-			GameObject.Find("Sonido_splash").GetComponent<AudioSource>().mute = false;
+			GameObject.Find("Sonido_splash").GetComponent<AudioSource>().volume = 1;
 			// Banana
-			GameObject.Find("Sonido_lanzar").GetComponent<AudioSource>().mute = false;
+			GameObject.Find("Sonido_lanzar").GetComponent<AudioSource>().volume = 1;
 			// Monito
-			GameObject.Find("Sonido_damage").GetComponent<AudioSource>().mute = false;
+			GameObject.Find("Sonido_damage").GetComponent<AudioSource>().volume = 1;
 		}
 		else
 		{
 			// Desactiva los ajustes
-			GameObject.Find("Sonido_splash").GetComponent<AudioSource>().mute = true;
-			GameObject.Find("Sonido_lanzar").GetComponent<AudioSource>().mute = true;
-			GameObject.Find("Sonido_damage").GetComponent<AudioSource>().mute = true;
+			GameObject.Find("Sonido_splash").GetComponent<AudioSource>().volume = 0;
+			GameObject.Find("Sonido_lanzar").GetComponent<AudioSource>().volume = 0;
+			GameObject.Find("Sonido_damage").GetComponent<AudioSource>().volume = 0;
 		}
 		// Dificultad
 		if(dificulty == 0)

@@ -222,7 +222,6 @@ namespace UnityEngine {
 
 	public class AudioSource : Behaviour {
 		public float volume = 1;
-		public bool mute;
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
