@@ -244,8 +244,8 @@ namespace UnityEngine {
 	/// Stand-in only: the engine's own loop, which Unity keeps out of the scripts' reach. The scene
 	/// is the list of live objects; a frame runs FixedUpdate, Update, the timers, then a pending load.
 	/// </summary>
-	public static class Engine {
-		public const float frame = 0.02f;
+	internal static class Engine {
+		internal const float frame = 0.02f;
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Timer> timers = new List<Timer>();
 		internal static string[] scenes;
@@ -317,7 +317,7 @@ namespace UnityEngine {
 			g.live = false;
 		}
 
-		public static void Frame() {
+		internal static void Frame() {
 			if (Time.timeScale != 0)
 				Run("FixedUpdate");
 			Run("Update");
@@ -338,7 +338,7 @@ namespace UnityEngine {
 		/// <summary>
 		/// Drops every root object not kept by DontDestroyOnLoad, builds the scene, then Awake and Start.
 		/// </summary>
-		public static void Load(int level) {
+		internal static void Load(int level) {
 			pending = -1;
 			foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.kept).ToArray())
 				Remove(g);
