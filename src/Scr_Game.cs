@@ -50,15 +50,15 @@ public class Scr_Game : MonoBehaviour {
 		Time.timeScale = 1;
 	}
 
-	void FixedUpdate () {
+	void Update () {
 
-		// Botón de lanzar la banana 
-		if(Input.GetMouseButtonDown(0) && lanzadas <7 && fin == false){
+		// Botón de lanzar la banana: Update ve cada toque una vez; en pausa no se lanza
+		if(Input.GetMouseButtonDown(0) && lanzadas <7 && fin == false && Time.timeScale > 0){
 			dispararBanana();
 		}
 	}
 
-	void Update () {
+	void FixedUpdate () {
 	}
 
 	/*
